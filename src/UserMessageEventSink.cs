@@ -1,5 +1,6 @@
 using System;
 using System.Net.Sockets;
+using System.Runtime.Remoting;
 using System.Windows.Forms;
 using System.ComponentModel;
 using Agilent.Infiniium.AutomatedTestEngine.RemoteLib.RemoteExceptions;
@@ -39,13 +40,17 @@ namespace Agilent.Infiniium.AutomatedTestEngine.RemoteLib
 			try
 			{
 				// Subscribing sends a reference to this sink over the channel, so an unreachable
-				// engine fails here with a SocketException.
+				// engine fails here with a SocketException (under Mono, a RemotingException).
 				mTestEngine.userMessageEvent += new UserMessageEventHandler(OnUserMessage);
 			}
 			catch(SocketException)
 			{
 				// An unreachable engine is reported as TestEngineNotFoundException instead of the
 				// raw socket error.
+				throw new TestEngineNotFoundException();
+			}
+			catch(RemotingException)
+			{
 				throw new TestEngineNotFoundException();
 			}
 		}

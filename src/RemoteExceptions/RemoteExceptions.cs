@@ -66,5 +66,13 @@ namespace Agilent.Infiniium.AutomatedTestEngine.RemoteLib.RemoteExceptions
         {
         }
     }
+	/// <summary>
+	/// This exception is thrown when the remote test engine cannot be reached.
+	/// </summary>
+	[Serializable]
+	public class TestEngineNotFoundException : RemoteException
+	{
+		public TestEngineNotFoundException() : base(){}
+	}
 
 }

@@ -1,0 +1,37 @@
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Tcp;
+using Agilent.Infiniium.AutomatedTestEngine.RemoteLib;
+using Agilent.Infiniium.AutomatedTestEngine.RemoteLib.RemoteExceptions;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace RemoteLib.Tests
+{
+	/// <summary>
+	/// Registers the caller's listening channel once, so that the engine can call a sink back.
+	/// </summary>
+	public static class CallerChannel
+	{
+		private static bool mRegistered = false;
+
+		public static void Register()
+		{
+			if(!mRegistered)
+				ChannelServices.RegisterChannel(new TcpChannel(0), false);
+			mRegistered = true;
+		}
+	}
+
+	public class UnreachableEngineTests
+	{
+		[Fact]
+		public void SinkReportsAnEngineThatNothingServes()
+		{
+			CallerChannel.Register();
+			TestEngineNotFoundException e = Assert.Throws<TestEngineNotFoundException>(
+				() => new UserMessageEventSink(RemoteHelper.GetRemoteEngine("localhost"), "tests"));
+			Assert.Equal("0, " + e.Message, e.SCPIErrorMessage);
+		}
+	}
+}
