@@ -65,6 +65,7 @@ namespace Agilent.Infiniium.AutomatedTestEngine.RemoteLib.RemoteExceptions
             : base()
         {
         }
+        protected InvalidSignalException(SerializationInfo info, StreamingContext context) : base (info, context){}
     }
 	/// <summary>
 	/// This exception is thrown when the remote test engine cannot be reached.
