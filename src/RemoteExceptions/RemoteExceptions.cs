@@ -74,6 +74,7 @@ namespace Agilent.Infiniium.AutomatedTestEngine.RemoteLib.RemoteExceptions
 	public class TestEngineNotFoundException : RemoteException
 	{
 		public TestEngineNotFoundException() : base(){}
+		protected TestEngineNotFoundException(SerializationInfo info, StreamingContext context) : base (info, context){}
 	}
 
 }

@@ -1,5 +1,7 @@
+using System.IO;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Tcp;
+using System.Runtime.Serialization.Formatters.Binary;
 using Agilent.Infiniium.AutomatedTestEngine.RemoteLib;
 using Agilent.Infiniium.AutomatedTestEngine.RemoteLib.RemoteExceptions;
 using Xunit;
@@ -32,6 +34,12 @@ namespace RemoteLib.Tests
 			TestEngineNotFoundException e = Assert.Throws<TestEngineNotFoundException>(
 				() => new UserMessageEventSink(RemoteHelper.GetRemoteEngine("localhost"), "tests"));
 			Assert.Equal("0, " + e.Message, e.SCPIErrorMessage);
+
+			// It is serializable, so it must come back whole from the stream that remoting uses.
+			MemoryStream stream = new MemoryStream();
+			new BinaryFormatter().Serialize(stream, e);
+			stream.Position = 0;
+			Assert.IsType<TestEngineNotFoundException>(new BinaryFormatter().Deserialize(stream));
 		}
 	}
 }
