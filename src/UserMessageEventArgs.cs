@@ -17,13 +17,13 @@ using System.ComponentModel;
 	/// </summary>
 	private string mMessage = null;
 	private string mCaption = null;
-	private MessageBoxButtons mMbb = 0x00;
-	private MessageBoxIcon mMbi = 0x00;
-	private MessageBoxDefaultButton mMbdb = 0x00;
+	private MessageBoxButtons mMbb = MessageBoxButtons.OK;
+	private MessageBoxIcon mMbi = MessageBoxIcon.None;
+	private MessageBoxDefaultButton mMbdb = MessageBoxDefaultButton.Button1;
 	/// <summary>
-	/// 0 is DialogResult.None, meaning no answer has been given yet.
+	/// DialogResult.None means no answer has been given yet.
 	/// </summary>
-	private	DialogResult mResponse = 0x00;
+	private	DialogResult mResponse = DialogResult.None;
 
 	public string Message
 	{
